@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Anything that can take damage; the attacker is passed in alongside the amount.
+/// </summary>
+public interface IAttackable
+{
+    void VTakeDamage(IAttackable rAttackable, float fDamage);
+    void Death();
+    GameObject GetGameobject();
+
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class NetProjectile : BaseProjectile
+{
+    // Start is called before the first frame update
+    protected override void Start()
+    {
+        base.Start();
+        m_r2dRigidbody = GetComponent<Rigidbody2D>();
+    }
+
+    // Update is called once per frame
+    protected override void Update()
+    {
+        base.Update();
+    }
+
+    protected override void FixedUpdate()
+    {
+        base.FixedUpdate();
+    }
+
+    protected override void ShootProjectile()
+    {
+        // The impulse is added on every physics step. The rigidbody is fetched in Start, which
+        // runs before the first step.
+        m_r2dRigidbody.AddForce(GetVelocity(), ForceMode2D.Impulse);
+    }
+}
