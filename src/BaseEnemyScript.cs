@@ -73,8 +73,8 @@ public class BaseEnemyScript : CollisionObject, IAttackable
 
         m_fNextAttack -= Time.deltaTime;
 
-        CollisionObject rCollisionObjectTower = CheckCollisionToCoreAgainstRangedTowers(m_fDetectionRange);
-        CollisionObject rCollisionObject = CheckCollisionToCoreAgainstPlayer(m_fDetectionRange);
+        CollisionObject rCollisionObjectTower = m_bAttackTowers ? CheckCollisionToCoreAgainstRangedTowers(m_fDetectionRange) : null;
+        CollisionObject rCollisionObject = m_bAttackPlayer ? CheckCollisionToCoreAgainstPlayer(m_fDetectionRange) : null;
         if (rCollisionObject || rCollisionObjectTower)
         {
             fighting = true;

@@ -13,8 +13,7 @@ public class EnemyStarfish : BaseEnemyScript
     protected override void Start()
     {
         base.Start();
-        // These flags are cleared but never read by the base Update, so the starfish still chases
-        // targets.
+        // With both flags cleared the base Update seeks neither player nor towers.
         m_bAttackPlayer = false;
         m_bAttackTowers = false;
         m_rAnimator = GetComponent<Animator>();
