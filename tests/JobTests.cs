@@ -91,12 +91,15 @@ public class JobTests
     public void Job05_TheStarfishSpinsPastThePlayer_AndItsFirstHitSetsOffItsDeath()
     {
         Play.Game();
+        Play.Run("drag 0 -7 2");
         var rStarfish = Play.Enemy<EnemyStarfish>(-3.0f, 2.0f);
         float fSpin = rStarfish.transform.localEulerAngles.z;
         Play.Run("wait 1");
-        Assert.Equal(100.0f, Play.Player.GetHealth());
         Assert.True(rStarfish.transform.position.x < -5.5f);
         Play.Near(fSpin + 720.0f, rStarfish.transform.localEulerAngles.z, 1.0f);
+        Play.Run("wait 1.5");
+        Assert.True(rStarfish.transform.position.x < -8.5f);
+        Assert.Equal((100.0f, 50.0f), (Play.Player.GetHealth(), Play.Find<CannonTower>().GetHealth()));
         Assert.True(rStarfish.GetComponent<Animator>().GetBool("die"));
         Assert.Equal(new[] { "starfish die" }, Play.Played);
     }
@@ -173,7 +176,9 @@ public class JobTests
 
         // A wave with no enemies of its own.
         rLevel.m_eCurrentLevelState = LevelManager.ELevelState.ElevelState_Attacking;
-        var rClam = Play.Enemy<EnemyClam>(-1.0f, 1.0f);
+        // Out of the player's reach and close enough beside the shots' line to be hurt, not to stop them.
+        var rClam = Play.Enemy<EnemyClam>(1.0f, 2.2f);
+        rClam.m_iEnemySpeed = 0;
         Play.Run("wait 1");
         var rBall = Play.Find<CannonProjectile>();
         Assert.True(Play.Find<CannonTower>().GetComponent<Animator>().GetBool("attack"));
@@ -199,10 +204,10 @@ public class JobTests
         var rFar = Play.Enemy<EnemyClam>(3.5f, 2.8f);
         rNear.m_iEnemySpeed = rFar.m_iEnemySpeed = 0;
         rLevel.m_eCurrentLevelState = LevelManager.ELevelState.ElevelState_Attacking;
-        Play.Run("wait 1.6");
+        Play.Run("wait 1.4");
         var rShot = Play.Find<CatapultProjectile>();
-        Assert.True(rShot.transform.position.y > 1.0f);
-        Play.Run("wait 0.8");
+        Assert.True(rShot.transform.position.x < -1.0f && rShot.transform.position.y > 1.0f);
+        Play.Run("wait 1");
         Assert.False(rShot);
         Assert.Equal((10.0f, 30.0f), (rNear.m_fEnemyHealth, rFar.m_fEnemyHealth));
     }
