@@ -77,7 +77,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public string tag { get; set; } = "Untagged";
-        public bool activeSelf => m_bActive;
         public bool activeInHierarchy => m_bActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name) : this(name, false)
