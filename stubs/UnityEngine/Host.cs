@@ -105,7 +105,10 @@ namespace UnityEngine
             Input.s_bDown = Input.s_bUp = false;
         }
 
-        private static List<Component> Live()
+        /// <summary>
+        /// The components of the scene's active objects, in the order they were made.
+        /// </summary>
+        internal static List<Component> Live()
         {
             return s_aScene.Where(o => o.activeInHierarchy).SelectMany(o => o.m_aComponents).ToList();
         }

@@ -45,7 +45,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Host.s_aScene.Where(o => o.activeInHierarchy).SelectMany(o => o.m_aComponents).OfType<T>().ToArray();
+            return Host.Live().OfType<T>().ToArray();
         }
 
         public static bool operator ==(Object x, Object y)
