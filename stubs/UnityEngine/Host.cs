@@ -145,7 +145,7 @@ namespace UnityEngine
         internal static void Destroy(Object rObject)
         {
             if (rObject is GameObject rGameObject && rGameObject.m_bPrefab)
-                Debug.LogError("Destroying assets is not permitted to avoid data loss.");
+                Debug.LogError("A prefab is not in the scene and cannot be destroyed: Destroy refused.");
             else if (rObject)
                 s_aDestroyed.Add((GameObject)rObject);
         }

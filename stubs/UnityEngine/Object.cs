@@ -17,7 +17,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             if (original is null)
-                throw new ArgumentException("The Object you want to instantiate is null.");
+                throw new ArgumentException("Instantiate was handed no object to copy.");
             if (original is GameObject rObject)
                 return (T)(Object)rObject.Clone();
             GameObject rOwner = ((Component)(Object)original).gameObject;
