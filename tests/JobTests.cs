@@ -61,7 +61,7 @@ public class JobTests
         Play.Game();
         var rClam = Play.Enemy<EnemyClam>(5.0f, 3.0f);
         Play.Run("wait 1");
-        Play.Near(2.0f, rClam.transform.position.x, 0.1f);
+        Play.Near(1.0f, rClam.transform.position.x, 0.1f);
         Play.Near(3.0f, rClam.transform.position.y);
         Play.Run("wait 1");
         Assert.True(rClam.transform.position.x < 0.0f && rClam.transform.position.y < 3.0f);
@@ -216,16 +216,18 @@ public class JobTests
     public void Job12_TheNetSlowsEnemiesWithinReach_UntilTheSlowdownTimeIsOver()
     {
         Play.Game();
-        Play.Run("drag 2 -7 3");
-        var rClam = Play.Enemy<EnemyClam>(-6.0f, 3.0f);
-        Play.Run("wait 0.5");
-        Assert.Equal(0, rClam.m_iEnemySpeed);
-        Play.Near(-6.0f, rClam.transform.position.x, 0.1f);
-        rClam.transform.position = new Vector3(-6.0f, -3.0f);
+        // The player stands aside, out of the clam's detection range.
+        Play.Run("click -8 -4.5", "wait 1", "drag 2 -5 0");
+        var rClam = Play.Enemy<EnemyClam>(-1.0f, 0.0f);
         Play.Run("wait 1");
-        Assert.Equal(0, rClam.m_iEnemySpeed);
-        Play.Run("wait 0.6");
-        Assert.Equal(3, rClam.m_iEnemySpeed);
+        // Within the net's reach from x -3.5 on, at 30% of its speed 4, rounded down.
+        Assert.Equal(1, rClam.m_iEnemySpeed);
+        Play.Near(-3.9f, rClam.transform.position.x, 0.1f);
+        Play.Run("wait 3");
+        Assert.True(rClam.transform.position.x < -6.5f);
+        Assert.Equal(1, rClam.m_iEnemySpeed);
+        Play.Run("wait 0.7");
+        Assert.Equal(4, rClam.m_iEnemySpeed);
     }
 
     [Fact]
