@@ -150,7 +150,8 @@ public class BaseEnemyScript : CollisionObject, IAttackable
         m_fEnemyHealth -= fDamage;
         Debug.Log("Damaged enemy: " + fDamage + ". Health: " + m_fEnemyHealth);
 
-        if (m_fEnemyHealth <= 0.0f)
+        // Death runs only on the hit that takes health to zero; Destroy waits for the frame's end.
+        if (m_fEnemyHealth <= 0.0f && m_fEnemyHealth + fDamage > 0.0f)
             Death();
     }
 

@@ -3,6 +3,8 @@ using UnityEngine;
 public class CannonProjectile : BaseProjectile
 {
 
+    private bool m_bLaunched;   // Has the launch impulse been given
+
     // Start is called before the first frame update
     protected override void Start()
     {
@@ -15,14 +17,14 @@ public class CannonProjectile : BaseProjectile
     protected override void Update()
     {
         base.Update();
-        // The projectile is not destroyed on a hit, so an overlapping enemy takes damage every
-        // frame.
         CollisionObject collisionObj = CheckCollisionAgainstEnemies(1.0f);
         if (collisionObj)
         {
             BaseEnemyScript enemy = (BaseEnemyScript)collisionObj;
             enemy.VTakeDamage(this,m_fDamage);
             Debug.Log("hit for: " + m_fDamage);
+            // Destroyed on the first hit, so one projectile damages one enemy once.
+            Destroy(gameObject);
         }
     }
 
@@ -33,8 +35,12 @@ public class CannonProjectile : BaseProjectile
 
     protected override void ShootProjectile()
     {
-        // The impulse is added on every physics step, not only at launch.
-        m_r2dRigidbody.AddForce(GetVelocity(),ForceMode2D.Impulse);
+        // The impulse is added once, at launch; the rigidbody keeps that speed after it.
+        if (!m_bLaunched)
+        {
+            m_r2dRigidbody.AddForce(GetVelocity(),ForceMode2D.Impulse);
+            m_bLaunched = true;
+        }
     }
 
     public void SetDamage(float fDamage)

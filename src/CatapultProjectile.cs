@@ -44,8 +44,8 @@ public class CatapultProjectile : BaseProjectile
     {
         // t grows from 0 to 1 over m_fDuration seconds and keeps growing past 1, carrying the
         // point beyond the curve's end. Here Time.deltaTime is the fixed step.
-        transform.position = CalculateBezierPoint(m_fCurrentDuration / m_fDuration,m_v2StartPosition, new Vector2(3.0f, 0.0f)
-            , new Vector2(1, 4));
+        transform.position = CalculateBezierPoint(m_fCurrentDuration / m_fDuration,m_v2StartPosition, m_v2StartPosition + new Vector2(3.0f, 0.0f)
+            , m_v2StartPosition + new Vector2(1, 4));
         m_fCurrentDuration += Time.deltaTime;
     }
 

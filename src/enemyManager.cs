@@ -139,9 +139,9 @@ public class enemyManager : BaseClass
 
     private void EndWave()
     {
-        // The wave ends only after every spawned enemy has died, whether or not spawning has
-        // finished.
-        if (m_aEnemiesSpawned.Count > 0)
+        // The wave ends only after spawning has finished and every spawned enemy has died.
+        if (m_aEnemiesSpawned.Count > 0 || m_asWaves[m_iWaveIndex].iSpawnAlbatrosss + m_asWaves[m_iWaveIndex].iSpawnClams
+            + m_asWaves[m_iWaveIndex].iSpawnCrabs + m_asWaves[m_iWaveIndex].iSpawnStarfish > 0)
             return;
 
         GetLevelManager.EndWave();

@@ -119,6 +119,13 @@ public class JobTests
         Play.Run("resources 3");
         Assert.Equal(3, rLevel.m_aListResources.Count);
         Assert.All(rLevel.m_aListResources, r => Play.Near(10.0f, r.transform.position.x));
+
+        // A second hit in the frame the clam dies leaves no second resource.
+        var rTwice = Play.Enemy<EnemyClam>(5.0f, 4.0f);
+        rTwice.VTakeDamage(null, 30.0f);
+        rTwice.VTakeDamage(null, 30.0f);
+        Play.Run("wait 0.02");
+        Assert.Equal(4, rLevel.m_aListResources.Count);
     }
 
     [Fact]
@@ -176,21 +183,26 @@ public class JobTests
 
         // A wave with no enemies of its own.
         rLevel.m_eCurrentLevelState = LevelManager.ELevelState.ElevelState_Attacking;
-        // Out of the player's reach and close enough beside the shots' line to be hurt, not to stop them.
-        var rClam = Play.Enemy<EnemyClam>(1.0f, 2.2f);
-        rClam.m_iEnemySpeed = 0;
-        Play.Run("wait 1");
+        Play.Run("wait 1.1");
         var rBall = Play.Find<CannonProjectile>();
         Assert.True(Play.Find<CannonTower>().GetComponent<Animator>().GetBool("attack"));
         float fX0 = rBall.transform.position.x;
         Play.Run("wait 0.2");
         float fX1 = rBall.transform.position.x;
         Play.Run("wait 0.2");
-        Assert.True(rBall.transform.position.x - fX1 > fX1 - fX0 && fX1 > fX0);
-        Play.Run("wait 2.4");
-        Assert.True(rClam.m_fEnemyHealth < 30.0f);
+        // It keeps its launch speed.
+        Play.Near(fX1 - fX0, rBall.transform.position.x - fX1);
+        Assert.True(fX1 > fX0);
+        // Past the first shot and close enough beside the shots' line to be hurt.
+        Play.Run("wait 0.3");
+        var rClam = Play.Enemy<EnemyClam>(-3.0f, 2.2f);
+        rClam.m_iEnemySpeed = 0;
+        Play.Run("wait 1.3");
+        // The second shot hurt the clam once and is gone; the third is on its way.
+        Assert.Equal(25.0f, rClam.m_fEnemyHealth);
+        Assert.Contains("projectiles 2", Program.Status());
         Assert.True(rBall);
-        Play.Run("wait 0.4");
+        Play.Run("wait 1");
         Assert.False(rBall);
     }
 
@@ -199,9 +211,10 @@ public class JobTests
     {
         LevelManager rLevel = Play.Game();
         Play.Run("drag 1 -6 0");
-        // Both lie within 3 units of where the shot comes down, (3, 0), and away from its path.
-        var rNear = Play.Enemy<EnemyClam>(4.5f, -1.5f);
-        var rFar = Play.Enemy<EnemyClam>(3.5f, 2.8f);
+        // Both lie within 3 units of where the shot comes down, 3 units right of the tower, and away
+        // from its path.
+        var rNear = Play.Enemy<EnemyClam>(-1.5f, -1.5f);
+        var rFar = Play.Enemy<EnemyClam>(-2.5f, 2.8f);
         rNear.m_iEnemySpeed = rFar.m_iEnemySpeed = 0;
         rLevel.m_eCurrentLevelState = LevelManager.ELevelState.ElevelState_Attacking;
         Play.Run("wait 1.4");

@@ -40,7 +40,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void AWaveEndsOnlyOnceEverySpawnedEnemyIsDead()
+    public void AWaveEndsOnlyOnceAllItsEnemiesHaveSpawnedAndDied()
     {
         LevelManager rLevel = Play.Game();
         Play.Run("wave", "wait 2.1");
@@ -48,7 +48,11 @@ public class RuleTests
         Assert.Equal(2, aEnemies.Length);
         aEnemies[0].VTakeDamage(null, 100.0f);
         Assert.Contains("Attacking", Play.Run("wait 0.02"));
+        // The first wave's third enemy is still to come.
         aEnemies[1].VTakeDamage(null, 100.0f);
+        Assert.Contains("Attacking", Play.Run("wait 0.02"));
+        Play.Run("wait 1");
+        ((BaseEnemyScript)rLevel.m_aListEnemies.Single()).VTakeDamage(null, 100.0f);
         Assert.Contains("Deploying", Play.Run("wait 0.02"));
     }
 
@@ -88,9 +92,12 @@ public class RuleTests
         rClam.m_iEnemySpeed = 0;
         Play.Run("wait 1");
         var rBall = Play.Find<CannonProjectile>();
-        Play.Run("wait 2");
+        // Wide enough for the clam to touch it before it comes near enough to hurt the clam.
+        rBall.m_fCollisionRadius = 2.0f;
+        Play.Run("wait 1");
         Assert.False(rBall);
         Assert.False(rClam.fighting);
+        Assert.Equal(30.0f, rClam.m_fEnemyHealth);
     }
 
     [Fact]
