@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class NetProjectile : BaseProjectile
 {
+    private bool m_bLaunched;   // Has the launch impulse been given
+
     // Start is called before the first frame update
     protected override void Start()
     {
@@ -22,8 +24,12 @@ public class NetProjectile : BaseProjectile
 
     protected override void ShootProjectile()
     {
-        // The impulse is added on every physics step. The rigidbody is fetched in Start, which
-        // runs before the first step.
-        m_r2dRigidbody.AddForce(GetVelocity(), ForceMode2D.Impulse);
+        // The impulse is added once, at launch; the rigidbody keeps that speed after it. The
+        // rigidbody is fetched in Start, which runs before the first step.
+        if (!m_bLaunched)
+        {
+            m_r2dRigidbody.AddForce(GetVelocity(), ForceMode2D.Impulse);
+            m_bLaunched = true;
+        }
     }
 }
