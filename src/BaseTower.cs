@@ -92,7 +92,7 @@ public class BaseTower : CollisionObject, IAttackable
     public float DegsToRads(float fDegrees)
     {
         // 90 degrees gives about 1.5708 radians.
-        return fDegrees * 3.1415927f / 180.0f;
+        return fDegrees * Mathf.PI / 180.0f;
     }
     // Getter for max distance
     public float GetMaxDistance()
