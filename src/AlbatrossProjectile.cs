@@ -31,7 +31,7 @@ public class AlbatrossProjectile : CollisionObject
         CollisionObject rCollisionObject = CheckCollisionToCore(aVarray, m_fCollisionRadius);
         if (rCollisionObject)
         {
-            ((IAttackable)rCollisionObject).VTakeDamage(this, m_fDamage);
+            rCollisionObject.VTakeDamage(this, m_fDamage);
 
             // Destroyed on the first hit, so one projectile damages one target only.
             Destroy(gameObject);

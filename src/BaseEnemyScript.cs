@@ -180,7 +180,7 @@ public class BaseEnemyScript : CollisionObject, IAttackable
     {
         m_bIsSlowed = true;
         // Example: speed 5 at 0.5 gives (int)2.5 = 2.
-        m_iEnemySpeed = (int)((float)m_iInitialEnemySpeed * fSpeedPercentage);
+        m_iEnemySpeed = (int)(m_iInitialEnemySpeed * fSpeedPercentage);
     }
 
     void CheckSlowDown()
@@ -203,7 +203,7 @@ public class BaseEnemyScript : CollisionObject, IAttackable
         Destroy(gameObject);
         // The resource is created at this position; Destroy takes effect only at the end of the
         // frame.
-        GameObject rResource = Instantiate(m_prefabResource) as GameObject;
+        GameObject rResource = Instantiate(m_prefabResource);
         rResource.transform.position = transform.position;
     }
 }

@@ -36,7 +36,7 @@ public class BaseTower : CollisionObject, IAttackable
         m_fHealth = k_fMaxHealth;
         m_fSpawnTimer = k_fMaxSpawnTime;
         // Position at start, kept as the origin for m_fDistance.
-        m_v2StartPosition = (Vector2)transform.position;
+        m_v2StartPosition = transform.position;
         m_fDistance = 0;
         m_fDamage = k_fMaxDamage;
     }

@@ -21,6 +21,6 @@ public class EnemyAlbatross : BaseEnemyScript
         rProjectile.transform.position = transform.position;
         // The direction is fixed at the moment of firing; the projectile does not follow its
         // target.
-        rProjectile.m_v2Vector = (Vector2)(rAttack.GetGameobject().transform.position - transform.position).normalized;
+        rProjectile.m_v2Vector = (rAttack.GetGameobject().transform.position - transform.position).normalized;
     }
 }
