@@ -22,13 +22,13 @@ public class AlbatrossProjectile : CollisionObject
 
         // Rebuilt every frame, so towers or players added or removed since the last frame are
         // included.
-        List<CollisionObject> aVarray = new List<CollisionObject>();
-        aVarray.AddRange(GetLevelManager.m_aListPlayer);
-        aVarray.AddRange(GetLevelManager.m_aListRangedTowers);
-        aVarray.AddRange(GetLevelManager.m_aListStaticTowers);
-        aVarray.AddRange(GetLevelManager.m_aListShelters);
+        List<CollisionObject> aTargets = new List<CollisionObject>();
+        aTargets.AddRange(GetLevelManager.m_aListPlayer);
+        aTargets.AddRange(GetLevelManager.m_aListRangedTowers);
+        aTargets.AddRange(GetLevelManager.m_aListStaticTowers);
+        aTargets.AddRange(GetLevelManager.m_aListShelters);
         // Core check ignores the targets' own radii; only this projectile's radius counts.
-        CollisionObject rCollisionObject = CheckCollisionToCore(aVarray, m_fCollisionRadius);
+        CollisionObject rCollisionObject = CheckCollisionToCore(aTargets, m_fCollisionRadius);
         if (rCollisionObject)
         {
             rCollisionObject.VTakeDamage(this, m_fDamage);

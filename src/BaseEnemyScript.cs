@@ -74,32 +74,31 @@ public class BaseEnemyScript : CollisionObject, IAttackable
         m_fNextAttack -= Time.deltaTime;
 
         CollisionObject rCollisionObjectTower = m_bAttackTowers ? CheckCollisionToCoreAgainstRangedTowers(m_fDetectionRange) : null;
-        CollisionObject rCollisionObject = m_bAttackPlayer ? CheckCollisionToCoreAgainstPlayer(m_fDetectionRange) : null;
-        if (rCollisionObject || rCollisionObjectTower)
+        CollisionObject rCollisionObjectPlayer = m_bAttackPlayer ? CheckCollisionToCoreAgainstPlayer(m_fDetectionRange) : null;
+        if (rCollisionObjectPlayer || rCollisionObjectTower)
         {
             fighting = true;
             // A missing target counts as infinitely far, so the nearer existing target is chosen.
-            float dist1 = (rCollisionObjectTower == null ? float.PositiveInfinity : (rCollisionObjectTower.transform.position - transform.position).magnitude);
-            float dist2 = (rCollisionObject == null ? float.PositiveInfinity : (rCollisionObject.transform.position - transform.position).magnitude);
-            Vector2 v2ObjectPosition = dist2 < dist1 ? rCollisionObject.transform.position : rCollisionObjectTower.transform.position;
+            float fTowerDistance = (rCollisionObjectTower == null ? float.PositiveInfinity : (rCollisionObjectTower.transform.position - transform.position).magnitude);
+            float fPlayerDistance = (rCollisionObjectPlayer == null ? float.PositiveInfinity : (rCollisionObjectPlayer.transform.position - transform.position).magnitude);
+            Vector2 v2ObjectPosition = fPlayerDistance < fTowerDistance ? rCollisionObjectPlayer.transform.position : rCollisionObjectTower.transform.position;
 
             // Move towards
-            var f2PlayerDir = v2ObjectPosition - (Vector2)transform.position;
-            // Stops at 75% of attack range so the enemy stays within range to hit; ms is the
-            // distance still to cover.
-            float s = m_iEnemySpeed * Time.deltaTime, ms = f2PlayerDir.magnitude - m_fAttackRange * 0.75f;
-            if (ms <= 0.0f)
-                s = 0.0f;
-            else if (ms <= s) // if the distance to go is smaller than speed
+            var v2TargetDir = v2ObjectPosition - (Vector2)transform.position;
+            // Stops at 75% of attack range so the enemy stays within range to hit.
+            float fStep = m_iEnemySpeed * Time.deltaTime, fDistanceLeft = v2TargetDir.magnitude - m_fAttackRange * 0.75f;
+            if (fDistanceLeft <= 0.0f)
+                fStep = 0.0f;
+            else if (fDistanceLeft <= fStep) // if the distance to go is smaller than speed
             {
-                s = ms;
+                fStep = fDistanceLeft;
             }
-            transform.position = Vector3.MoveTowards(transform.position, new Vector3(v2ObjectPosition.x, v2ObjectPosition.y, transform.position.z), s);
+            transform.position = Vector3.MoveTowards(transform.position, new Vector3(v2ObjectPosition.x, v2ObjectPosition.y, transform.position.z), fStep);
 
             // Attack player, if close enough
             if (m_fNextAttack <= 0.0F)
             {
-                IAttackable rCurrentCollider = dist2 < dist1 ? rCollisionObject : rCollisionObjectTower;
+                IAttackable rCurrentCollider = fPlayerDistance < fTowerDistance ? rCollisionObjectPlayer : rCollisionObjectTower;
                 // Attacks only within m_fAttackRange; the cooldown restarts only when an attack
                 // actually happens.
                 if ((v2ObjectPosition - (Vector2)transform.position).magnitude <= m_fAttackRange)

@@ -57,8 +57,8 @@ public class CatapultProjectile : BaseProjectile
         // (1-t)² start + 2(1-t)t control + t² end. At t = 0.5 with start (0,0), control (1,4) and
         // end (3,0), the point is (1.25, 2).
         float u = 1 - t;
-        float tt = u * u;
-        Vector3 result = tt * startPosition;
+        float uu = u * u;
+        Vector3 result = uu * startPosition;
         result += 2 * u * t * controlPoint;
         result += t * t * endPosition;
         return result;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public interface IAttackable
 {
-    void VTakeDamage(IAttackable rAttackable, float fDamage);
+    void VTakeDamage(IAttackable rAttacker, float fDamage);
     void Death();
     GameObject GetGameobject();
 

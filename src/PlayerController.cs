@@ -95,11 +95,11 @@ public class PlayerController : CollisionObject
         UpdatePlayerMovement();
         UpdatePlayerAttack();
         // At most one resource is taken per frame. Each one adds 10 currency and is destroyed.
-        CollisionObject rObjt = CheckCollisionToCoreAgainstResources(0.5f);
-        if(rObjt)
+        CollisionObject rResource = CheckCollisionToCoreAgainstResources(0.5f);
+        if(rResource)
         {
             GetLevelManager.m_iCurrency += 10;
-            Destroy(rObjt.gameObject);
+            Destroy(rResource.gameObject);
         }
         // Cleared every frame, so the focus only holds an attacker that hit since the last Update.
         m_rAttackerFocus = null;

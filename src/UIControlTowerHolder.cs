@@ -39,9 +39,9 @@ public class UIControlTowerHolder : BaseClass
             Bounds b4TowerBounds = m_rSpriteRenderer.bounds;
             //Ranged towers
 
-            foreach (BaseTower _prefabTower in GetLevelManager.m_aListRangedTowers)
+            foreach (BaseTower rTower in GetLevelManager.m_aListRangedTowers)
             {
-                SpriteRenderer rSpriteRenderer = _prefabTower.GetComponent<SpriteRenderer>();
+                SpriteRenderer rSpriteRenderer = rTower.GetComponent<SpriteRenderer>();
                 Bounds b4Bounds = rSpriteRenderer.bounds;
                 // Any touching tower bounds count as overlap; once true it stays true and the loop
                 // stops early.
@@ -52,9 +52,9 @@ public class UIControlTowerHolder : BaseClass
                 }
             }
             //Static towers
-            foreach (BaseTower _prefabTower in GetLevelManager.m_aListStaticTowers)
+            foreach (BaseTower rTower in GetLevelManager.m_aListStaticTowers)
             {
-                SpriteRenderer rSpriteRenderer = _prefabTower.GetComponent<SpriteRenderer>();
+                SpriteRenderer rSpriteRenderer = rTower.GetComponent<SpriteRenderer>();
                 Bounds b4Bounds = rSpriteRenderer.bounds;
                 bOverlapping |= b4Bounds.Intersects(b4TowerBounds);
                 if (bOverlapping)
