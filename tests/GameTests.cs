@@ -5,12 +5,12 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// One test for each job the game offers (../shared/jobs.md), through the example.
+/// One test for each thing the game does, through the example.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     [Fact]
-    public void Job01_AreasAreBuiltFromTheExtentsAndStages_AndMissingArtIsLogged()
+    public void AreasAreBuiltFromTheExtentsAndStages_AndMissingArtIsLogged()
     {
         LevelManager rLevel = Play.Game();
         Rect rDeploy = rLevel.GetAreaDeployment(), rNomans = rLevel.GetAreaNomansLand(), rEnemy = rLevel.GetAreaEnemySpawn();
@@ -34,7 +34,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_WavesSpawnOnTheRightEdge_EndWhenAllAreDead_AndTheLastPlaysTheEndSound()
+    public void WavesSpawnOnTheRightEdge_EndWhenAllAreDead_AndTheLastPlaysTheEndSound()
     {
         LevelManager rLevel = Play.Game();
         // A spike tower on the shelter finishes the starfish, which walks past the player.
@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_EnemiesWalkLeftThenToTheShelter_AndStopAndStrikeWithinRange()
+    public void EnemiesWalkLeftThenToTheShelter_AndStopAndStrikeWithinRange()
     {
         Play.Game();
         var rClam = Play.Enemy<EnemyClam>(5.0f, 3.0f);
@@ -75,7 +75,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_TheAlbatrossFiresAShotThatHurtsItsTargetAndIsGone()
+    public void TheAlbatrossFiresAShotThatHurtsItsTargetAndIsGone()
     {
         Play.Game();
         Play.Enemy<EnemyAlbatross>(-2.5f, 0.0f);
@@ -88,7 +88,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_TheStarfishSpinsPastThePlayer_AndItsFirstHitSetsOffItsDeath()
+    public void TheStarfishSpinsPastThePlayer_AndItsFirstHitSetsOffItsDeath()
     {
         Play.Game();
         Play.Run("drag 0 -7 2");
@@ -105,7 +105,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_AKilledEnemyLeavesAResourceThatThePlayerPicksUp_AndTheControllerDropsThem()
+    public void AKilledEnemyLeavesAResourceThatThePlayerPicksUp_AndTheControllerDropsThem()
     {
         LevelManager rLevel = Play.Game();
         var rClam = Play.Enemy<EnemyClam>(-3.0f, 0.0f);
@@ -129,7 +129,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_AClickInTheDeploymentAreaOrNoMansLandWalksThePlayerThere()
+    public void AClickInTheDeploymentAreaOrNoMansLandWalksThePlayerThere()
     {
         Play.Game();
         var rSprite = Play.Player.GetComponent<SpriteRenderer>();
@@ -144,7 +144,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_ThePlayerStrikesTheNearestEnemy_IsHurt_AndDiesOnce()
+    public void ThePlayerStrikesTheNearestEnemy_IsHurt_AndDiesOnce()
     {
         Play.Game();
         var rNear = Play.Enemy<EnemyClam>(-4.0f, 0.0f);
@@ -163,7 +163,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_TheShopHoldsOneControlATower_AndADragPlacesTheTowerAndChargesIt()
+    public void TheShopHoldsOneControlATower_AndADragPlacesTheTowerAndChargesIt()
     {
         Play.Game();
         Assert.Equal(new[] { "CannonTower", "CatapultTower", "NetTower", "SpikeTower" },
@@ -175,7 +175,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_TheCannonFiresOnItsTimerDuringAWave_TheShotIsPushedHurtsAndExpires()
+    public void TheCannonFiresOnItsTimerDuringAWave_TheShotIsPushedHurtsAndExpires()
     {
         LevelManager rLevel = Play.Game();
         Play.Run("drag 0 -6 1", "wait 2");
@@ -207,7 +207,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_TheCatapultLobsAShotThatHurtsOneEnemyWhereItLands()
+    public void TheCatapultLobsAShotThatHurtsOneEnemyWhereItLands()
     {
         LevelManager rLevel = Play.Game();
         Play.Run("drag 1 -6 0");
@@ -226,7 +226,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_TheNetSlowsEnemiesWithinReach_UntilTheSlowdownTimeIsOver()
+    public void TheNetSlowsEnemiesWithinReach_UntilTheSlowdownTimeIsOver()
     {
         Play.Game();
         // The player stands aside, out of the clam's detection range.
@@ -244,7 +244,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_TheSpikeHurtsAnEnemyStandingOnItEveryFifthOfASecond()
+    public void TheSpikeHurtsAnEnemyStandingOnItEveryFifthOfASecond()
     {
         Play.Game();
         Play.Run("drag 3 -9 -3");
@@ -256,7 +256,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_EnemiesStrikeRangedTowers_AndATowerAtZeroHealthLeavesTheLists()
+    public void EnemiesStrikeRangedTowers_AndATowerAtZeroHealthLeavesTheLists()
     {
         LevelManager rLevel = Play.Game();
         Play.Run("drag 0 -6 2", "drag 3 -8 -3");
@@ -275,7 +275,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_ThePanelButtonSlidesThePanelAndShowsOrHidesTheAreas_AndTheCurrencyShows()
+    public void ThePanelButtonSlidesThePanelAndShowsOrHidesTheAreas_AndTheCurrencyShows()
     {
         Play.Game();
         Transform rPanel = Play.Find<UIDeploymentController>().transform;
@@ -289,7 +289,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TheAudioManagerPlaysEachClipOnItsNextSource_FromTheSecondOn()
+    public void TheAudioManagerPlaysEachClipOnItsNextSource_FromTheSecondOn()
     {
         Play.Game();
         var rAudio = Play.Find<AudioManager>();
@@ -304,7 +304,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_TheMenuButtonsLoadTheScenes_AndExitQuits()
+    public void TheMenuButtonsLoadTheScenes_AndExitQuits()
     {
         Program.Start();
         Assert.Equal("MainMenu", Program.Status());
